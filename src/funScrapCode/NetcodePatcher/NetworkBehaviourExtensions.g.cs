@@ -1,0 +1,5 @@
+namespace funScrapCode.NetcodePatcher
+{
+    [System.AttributeUsage(System.AttributeTargets.Module)]
+    internal class NetcodePatchedAssemblyAttribute : System.Attribute { }
+}

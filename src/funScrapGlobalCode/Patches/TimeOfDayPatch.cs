@@ -1,0 +1,17 @@
+using funScrapGlobalCode.Items;
+using HarmonyLib;
+
+namespace funScrapGlobalCode.Patches
+{
+    [HarmonyPatch(typeof(TimeOfDay))]
+    class TimeOfDayPatch
+    {
+        [HarmonyPatch("OnDayChanged")]
+        [HarmonyPostfix]
+        static void OnDayChanged()
+        {
+            // Runs after the game's own day change, so subscribers see the updated day.
+            DayChangeEvents.RaiseDayChanged();
+        }
+    }
+}
