@@ -38,13 +38,14 @@ namespace BepInEx.Configuration
         {
             var lines = File.Exists(path) ? File.ReadAllLines(path).ToList() : [];
             string current = null;
-            foreach (string line in lines.Select(l => l.Trim()))
+            int at = -1;
+            for (int i = 0; i < lines.Count; i++)
             {
-                if (line.StartsWith('[')) current = line.Trim('[', ']');
+                string line = lines[i].Trim();
+                if (line.StartsWith('[')) { current = line.Trim('[', ']'); if (current == section) at = i; }
                 else if (current == section && line.Split('=', 2) is [var k, var v] && k.Trim() == key)
                     return new ConfigEntry<T> { Value = (T)Convert.ChangeType(v.Trim(), typeof(T), CultureInfo.InvariantCulture) };
             }
-            int at = lines.IndexOf($"[{section}]");
             if (at < 0) { lines.AddRange(["", $"[{section}]"]); at = lines.Count - 1; }
             lines.InsertRange(at + 1, [$"## {description}", $"{key} = {Convert.ToString(defaultValue, CultureInfo.InvariantCulture)}"]);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
