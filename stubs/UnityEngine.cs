@@ -100,13 +100,3 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 }
-
-namespace UnityEngine.Scripting
-{
-    public class PreserveAttribute : Attribute { }
-}
-
-namespace Unity.Collections
-{
-    public static class AllocatorManager { }
-}

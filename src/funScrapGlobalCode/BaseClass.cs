@@ -1,11 +1,7 @@
 using BepInEx;
-using BepInEx.Configuration;
 using BepInEx.Logging;
-using funScrapGlobalCode.Items;
 using HarmonyLib;
 using System.Reflection;
-using Unity.Netcode;
-using UnityEngine;
 
 namespace funScrapGlobalCode
 {

@@ -1,7 +1,5 @@
 using Unity.Netcode;
 using UnityEngine;
-using UnityEngine.Scripting;
-using static Unity.Collections.AllocatorManager;
 
 namespace funScrapGlobalCode.Items;
 

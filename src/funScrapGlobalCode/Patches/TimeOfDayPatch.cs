@@ -1,4 +1,3 @@
-using funScrapGlobalCode.Items;
 using HarmonyLib;
 
 namespace funScrapGlobalCode.Patches
