@@ -24,9 +24,9 @@ public class FragileBoxSync : NetworkBehaviour
     /// number.
     /// </summary>
     [ClientRpc]
-        public void SyncClientRpc(int newValue)
-        {
-            Debug.Log($"[FragileBox] SyncClientRpc received: {newValue}");
-            grabbableObject.SetScrapValue(newValue);
-        }
+    public void SyncClientRpc(int newValue)
+    {
+        Debug.Log($"[FragileBox] SyncClientRpc received: {newValue}");
+        grabbableObject.SetScrapValue(newValue);
+    }
 }

@@ -34,5 +34,5 @@ public class WineAging : NetworkBehaviour
     }
 
     [ClientRpc]
-        private void SyncClientRpc(int newValue) => grabbableObject.SetScrapValue(newValue);
+    private void SyncClientRpc(int newValue) => grabbableObject.SetScrapValue(newValue);
 }
