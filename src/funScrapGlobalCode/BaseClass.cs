@@ -32,7 +32,7 @@ namespace funScrapGlobalCode
             Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly(), modGUID);
         }
 
-        internal static ManualLogSource nls = BepInEx.Logging.Logger.CreateLogSource(modGUID);
+        internal static ManualLogSource Log = BepInEx.Logging.Logger.CreateLogSource(modGUID);
 
     }
 }
