@@ -59,10 +59,9 @@ namespace funScrapGlobalCode.Patches
             int newValue = Mathf.Max(0, oldValue - Mathf.RoundToInt(oldValue * ModConfig.FragileBoxLoss.Value));
             __instance.SetScrapValue(newValue);
 
-            FragileBoxSync sync = __instance.GetComponent<FragileBoxSync>();
             // Without a FragileBoxSync component only the server value changes and clients keep
             // the old one.
-            sync?.SyncClientRpc(newValue);
+            __instance.GetComponent<FragileBoxSync>()?.SyncClientRpc(newValue);
 
             Debug.Log($"[FragileBox] {oldValue} -> {newValue}");
         }
